@@ -1,0 +1,10 @@
+/*
+ * Base type of the translate markup extension. It declares no members: BaseTranslateExtension
+ * holds them all.
+ */
+namespace Rendara.XamarinResourcesBase.Translate
+{
+    public interface IBaseTranslateExtension
+    {
+    }
+}

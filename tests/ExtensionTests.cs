@@ -31,7 +31,7 @@ namespace Rendara.XamarinResources.Tests
     {
         public ExtensionTests()
         {
-            CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("en");
+            CultureInfo.CurrentCulture = new CultureInfo("en");
         }
 
         private static object Translate(string key)

@@ -1,7 +1,7 @@
 /*
  * Tests both markup extensions through subclasses written as an app would write them, setting
  * Text or Source and calling ProvideValue as the XAML loader does. The strings and the image are
- * the example's own files, embedded here too.
+ * the example's own files, embedded here too, beside Other.resx for a second subclass.
  */
 using System.Globalization;
 using System.IO;
@@ -20,6 +20,13 @@ namespace Rendara.XamarinResources.Tests
         public override string GetResourceId() => "Rendara.XamarinResources.Tests.Strings";
         public override CultureInfo GetCultureInfo() => new CultureInfo("fr");
         public override Assembly GetAssembly() => typeof(FrenchTranslateExtension).Assembly;
+    }
+
+    public class OtherTranslateExtension : BaseTranslateExtension
+    {
+        public override string GetResourceId() => "Rendara.XamarinResources.Tests.Other";
+        public override CultureInfo GetCultureInfo() => new CultureInfo("fr");
+        public override Assembly GetAssembly() => typeof(OtherTranslateExtension).Assembly;
     }
 
     public class ImageExtension : BaseImageResourceExtension
@@ -43,6 +50,7 @@ namespace Rendara.XamarinResources.Tests
         public void TranslateGivesTheSubclassCultureString()
         {
             Assert.Equal("Bonjour", Translate("Greeting"));
+            Assert.Equal("Hi", new OtherTranslateExtension { Text = "Greeting" }.ProvideValue(null));
         }
 
         [Fact]

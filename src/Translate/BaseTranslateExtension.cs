@@ -1,7 +1,7 @@
 /*
  * Supplies localized strings to XAML through a markup extension whose Text is a resource key.
  * Subclasses provide the resource base name, culture and assembly, which the constructor reads
- * into fields. The first instance constructed also sets up a shared, lazily built ResourceManager.
+ * into fields. Each instance also sets up its own lazily built ResourceManager from them.
  * ProvideValue tries the subclass culture, then the current culture, and otherwise returns the
  * key.
  */
@@ -18,11 +18,10 @@ namespace Rendara.XamarinResources.Translate
     public abstract class BaseTranslateExtension : IMarkupExtension, Rendara.XamarinResourcesBase.Translate.IBaseTranslateExtension
     {
         /// <summary>
-        /// Static and assigned only once, so every instance uses the resource id and assembly of
-        /// the first instance constructed. The manager itself is built on the first Value access in
+        /// Built from this instance's resource id and assembly on the first Value access in
         /// ProvideValue.
         /// </summary>
-        private static Lazy<ResourceManager> resmgr;
+        private Lazy<ResourceManager> resmgr;
         private string _resourceId;
         private CultureInfo _cultureInfo;
         private Assembly _assembly;
@@ -38,7 +37,6 @@ namespace Rendara.XamarinResources.Translate
             _resourceId = GetResourceId();
             _cultureInfo = GetCultureInfo();
             _assembly = GetAssembly();
-            // Later instances keep the existing lazy manager instead of replacing it.
             if (resmgr == null)
             {
                 resmgr = new Lazy<ResourceManager>(() =>
